@@ -54,6 +54,8 @@ public class rectEngine : MonoBehaviour {
                 Application.Quit();
                 
                     Debug.Log("Quit");
+                // The rest of this frame would write over "Left".
+                return;
             }
 
 
