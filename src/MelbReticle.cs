@@ -141,6 +141,7 @@ public class MelbReticle : MonoBehaviour {
              // Only a change of item starts a preview, so holding the gaze on one item does not
              // restart its timer every frame.
              if (stillbut != oldbut) {
+                 int oldplay = vidplay;
                  if (oldbut == "MelbCup")
                  {
                      vidplay=4;
@@ -188,6 +189,40 @@ public class MelbReticle : MonoBehaviour {
                     vidplay = 8;
                     tme = 3;
                     guit.SetActive(true);
+                }
+                // A new item replaces the pending one, so what the old one showed stops and hides.
+                if (vidplay != oldplay)
+                {
+                    switch (oldplay)
+                    {
+                        case 4:
+                            mnumelb.GetComponent<MediaPlayerCtrl>().Stop();
+                            mnumelb.SetActive(false);
+                            break;
+                        case 2:
+                            mnufash.GetComponent<MediaPlayerCtrl>().Stop();
+                            mnufash.SetActive(false);
+                            break;
+                        case 3:
+                            mnuart.GetComponent<MediaPlayerCtrl>().Stop();
+                            mnuart.SetActive(false);
+                            break;
+                        case 5:
+                            mnucam.GetComponent<MediaPlayerCtrl>().Stop();
+                            mnucam.SetActive(false);
+                            break;
+                        case 6:
+                            mnudino.GetComponent<MediaPlayerCtrl>().Stop();
+                            mnudino.SetActive(false);
+                            break;
+                        case 7:
+                            mnuhall.GetComponent<MediaPlayerCtrl>().Stop();
+                            mnuhall.SetActive(false);
+                            break;
+                        case 8:
+                            guit.SetActive(false);
+                            break;
+                    }
                 }
 
 

@@ -127,6 +127,18 @@ public class JobTests {
     }
 
     [Fact]
+    public void MelbReticle_gaze_straight_onto_another_item_stops_what_the_last_one_showed() {
+        Host.Build("MelbReticle");
+        Host.Turn(40, 1);
+        Host.Turn(120, 1);
+        Assert.False(Panel("MenuVidPanelArt").activeSelf);
+        Assert.False(Panel("MenuVidPanelArt").GetComponent<MediaPlayerCtrl>().playing);
+        Host.Turn(0, 1);
+        Assert.False(Host.label.activeSelf);
+        Assert.Equal(new[] { "MenuVidPanelMelb" }, Host.panels.Where(p => p.activeSelf).Select(p => p.name));
+    }
+
+    [Fact]
     public void MelbReticle_exitmatter_counts_down_and_quits_after_3_seconds() {
         Host.Build("MelbReticle");
         Host.Turn(120, 0.2);
