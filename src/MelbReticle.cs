@@ -31,7 +31,6 @@ public class MelbReticle : MonoBehaviour {
     int zw = 1;
     int psw = 1;
        int sw = 1;
-        int flt;
         int vidplay;
         string oldbut;
         string stillbut;
@@ -73,8 +72,7 @@ public class MelbReticle : MonoBehaviour {
         // The (int) cast truncates, so a tme of 2.7 reads "2". guit is active whenever vidplay is
         // 8, so this Find succeeds.
         if(vidplay==8){
-            flt = (int)tme;
-            GameObject.Find("GUIHitText").GetComponent<GUIText>().text = "Closing App in "+flt.ToString()+" Seconds";
+            GameObject.Find("GUIHitText").GetComponent<GUIText>().text = "Closing App in "+(int)tme+" Seconds";
         }
 
        
