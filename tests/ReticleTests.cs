@@ -7,7 +7,7 @@ using Xunit;
 // The engine's state is static, so every test stands in this one class, which xunit runs one test
 // at a time. Ring yaws: MelbCup 0, Fashionshow 20, Apartment 40, Golden 100, exitmatter 120,
 // exit 140, Plane 160, Quad 180, menuGrid337 200 ... menuGrid434 340; 10 hits nothing.
-public class JobTests {
+public class ReticleTests {
     static string Label => Host.label.GetComponent<GUIText>().text;
 
     static GameObject Panel(string name) => Host.panels.Single(p => p.name == name);
